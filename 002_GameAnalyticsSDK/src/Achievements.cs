@@ -67,8 +67,7 @@ public class Achievements
         int count = achievedList.Count;
         for (int i = 0; i < count; i++)
         {
-
-
+            AchievementList[achievedList[i]].Achieved = true;
         }
     }
 }
@@ -106,7 +105,7 @@ public class Achievement
             case AchievementType.Stars:
                 return CheckStars();
             case AchievementType.Score:
-                return CheckStars();
+                return CheckScore();
             case AchievementType.Quotes:
                 return CheckStars();
             default:
@@ -143,9 +142,19 @@ public class Achievement
         return false;
     }
 
+    /// <summary>
+    /// Sums the score over every level in Game.Instance.LevelsList; met when it reaches Target.
+    /// </summary>
     public bool CheckScore()
     {
-        return true;
+        int score = 0;
+        int count = Game.Instance.LevelsList.Count;
+        for (int i = 0; i < count; ++i)
+        {
+            score += SaveUtils.GetLevelSaveData(Game.Instance.LevelsList[i].ID).Score;
+        }
+
+        return score >= this.Target;
     }
 
     public bool CheckQuotes()

@@ -38,13 +38,11 @@ public class VFXWind
 	
 	public		void		RegisterWindBehavior(Vector3 pos)
 	{
-		// The else-if lets a first position set only the minimum; the maximum updates once a later
-		// point lies right of it.
 		if (pos.x < mWindMinPos)
 		{
 			mWindMinPos = pos.x;
 		}
-		else if (pos.x > mWindMaxPos)
+		if (pos.x > mWindMaxPos)
 		{
 			mWindMaxPos = pos.x;
 		}
