@@ -1,6 +1,7 @@
 // The start. It does only the engine's part: makes the scene's "Main" object with Game, plays frames,
 // delivers taps and Android's replies, and prints what the game's objects then hold.
 using System;
+using System.Linq;
 using UnityEngine;
 
 new GameObject("Main").AddComponent<Game>();
@@ -28,6 +29,35 @@ Console.WriteLine("3 stars, score 5300: newly met = " + achievements.EvaluateAch
 Console.WriteLine("Again: newly met = " + achievements.EvaluateAchievements());
 SaveLoadManager.Instance.GetSaveLoadFile().Levels[1].StarCount = 3;
 Console.WriteLine("5 stars: newly met = " + achievements.EvaluateAchievements());
+
+Console.WriteLine("== 4. Event reward dialog");
+Episode festival = new Episode { DisplayName = "Spring^Festival" };
+festival.Data.Prizes.Goodies.Add(new RCR { ID = RCRID.Coins, Count = 500 });
+festival.Data.Prizes.Goodies.Add(new RCR { ID = RCRID.Lives, Count = 3 });
+festival.Data.Prizes.Goodies.Add(new RCR { ID = RCRID.Boosters, Count = 2 });
+EpisodeManager.Instance.Episodes.Add(festival);
+EpisodeManager.Instance.Episodes.Add(new Episode { DisplayName = "Summer Fair" });
+EpisodeManager.Instance.ParseCurrentAndUpcoming();
+EventRewardController dialog = (EventRewardController)DialogManager.Instance.Add("EventRewardDialog");
+PrintDialog("Opened");
+EngineLoop.Play(1.0f / 30, 30);
+PrintDialog("Slid in");
+dialog.HandleCollect();
+PrintDialog("Tapped");
+EngineLoop.Play(1.0f / 30, 60);
+PrintDialog("Present opened");
+foreach (RCRUIController prize in dialog.Modules)
+	Console.WriteLine($"  prize {prize.Count.text} at {prize.transform.localPosition}, scale {prize.transform.localScale}");
+dialog.HandleCollect();
+EngineLoop.Play(1.0f / 30, 30);
+Console.WriteLine("Tapped again: dialog exists = " + (GameObject.Find("EventRewardDialog") != null) + ", current episode: " + EpisodeManager.Instance.Current.DisplayName);
+
+void PrintDialog(string step)
+{
+	string goodies = string.Join(", ", SaveLoadManager.Instance.GetSaveLoadFile().Goodies.Select(g => g.Key + " " + g.Value));
+	Console.WriteLine($"{step}: title \"{dialog.EventTitle.text.Replace("\n", "\\n")}\", panel at {dialog.Panel.transform.localPosition}, "
+		+ $"size {dialog.Panel.GetComponent<RectTransform>().sizeDelta}, button \"{dialog.ButtonText.text}\", rewards [{goodies}]");
+}
 
 Console.WriteLine("== 5. Wind");
 Transform right = Plant("Grass_Right", 100);

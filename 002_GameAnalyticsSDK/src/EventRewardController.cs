@@ -305,13 +305,15 @@ public class EventRewardController : DialogController
 			});			
 		} else
 		{
-			// This path calls MoveRewards without CreateRewards, so with an empty list no prize
-			// moves and no onComplete fires.
 			Wait.For(1.5f, () => { // Handle particle trigger on a wait, auto animation settings for older .PNG types
 				PresentImage.gameObject.SetActive(false);
 				AudioManager.Instance.PlayCue("Audio/Cues/" + GameUtils.SecondRetSFXName(mPresentName));
 				mExplode.Play();
 				mPresentShrapnel.Play();
+				
+				if (mRCRUIs.Count == 0)
+					CreateRewards();
+
 				MoveRewards(onComplete);
 			});
 		}
