@@ -235,7 +235,7 @@ namespace UnityEngine
 	/// Stands for the Android side: records each call in Calls ("class.method(args)") and prints it;
 	/// answers nothing. Android's later reply is GameObject.Find(name).SendMessage(method, json).
 	/// </summary>
-	public class AndroidJavaObject
+	public class AndroidJavaObject : IDisposable
 	{
 		public static readonly List<string> Calls = new List<string>();
 		private readonly string mClassName;
@@ -248,5 +248,8 @@ namespace UnityEngine
 			Calls.Add(call);
 			Console.WriteLine("Android: " + call);
 		}
+
+		/// <summary>Releases the reference to the Java object; nothing is held here.</summary>
+		public void Dispose() { }
 	}
 }

@@ -68,6 +68,7 @@ public class NativeShare : MonoBehaviour
 			string gameObject = "Main";
 			string methodName = "SocialSharingCallback";
 			NativeShareObj.Call("doShare", text, img, gameObject, methodName);
+			NativeShareObj.Dispose();
 		} 
 		else
 		{
@@ -87,6 +88,7 @@ public class NativeShare : MonoBehaviour
 			string gameObject = "Main";
 			string methodName = "SocialSharingCallback";
 			NativeShareObj.Call("doShareDirect", text, imagePath, socialPlatform, gameObject, methodName);
+			NativeShareObj.Dispose();
 		}
 		else
 		{
