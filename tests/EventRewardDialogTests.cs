@@ -97,7 +97,7 @@ public class EventRewardDialogTests : IDisposable
 	}
 
 	[Fact]
-	public void APresentWithNoSkeletonStillLaysOutItsPrizes()
+	public void APresentWithNoSkeletonStillLaysOutItsPrizesAndATapMidWaySkipsThere()
 	{
 		string skeleton = Path.Combine(AppContext.BaseDirectory, "Resources", "PresentSpine_Gigantic2.json");
 		File.Move(skeleton, skeleton + ".hidden");
@@ -106,6 +106,13 @@ public class EventRewardDialogTests : IDisposable
 			EventRewardController dialog = Open(1);
 			dialog.HandleCollect();
 			Scene.Play(3);
+			AssertPrizesInPlace(dialog, "x10");
+
+			Dispose();
+			dialog = Open(1);
+			dialog.HandleCollect();
+			Scene.Play(0.3f);
+			dialog.HandleCollect();
 			AssertPrizesInPlace(dialog, "x10");
 		}
 		finally

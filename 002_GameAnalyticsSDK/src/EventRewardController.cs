@@ -259,7 +259,8 @@ public class EventRewardController : DialogController
 			CreateRewards();
 		
 		// Hide the prize award
-		mSpineAnim.GameObj.SetActive(false);
+		if (mSpineAnim != null)
+			mSpineAnim.GameObj.SetActive(false);
         PresentImage.gameObject.SetActive(false);
 		
 		for (int ii=0; ii < mRCRUIs.Count; ++ii)
