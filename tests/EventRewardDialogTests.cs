@@ -109,11 +109,12 @@ public class EventRewardDialogTests : IDisposable
 			AssertPrizesInPlace(dialog, "x10");
 
 			Dispose();
-			dialog = Open(1);
+			dialog = Open(3);
 			dialog.HandleCollect();
 			Scene.Play(0.3f);
 			dialog.HandleCollect();
-			AssertPrizesInPlace(dialog, "x10");
+			Scene.Play(2);
+			AssertPrizesInPlace(dialog, "x10", "x11", "x12");
 		}
 		finally
 		{

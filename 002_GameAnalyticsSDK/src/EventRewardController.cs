@@ -307,6 +307,9 @@ public class EventRewardController : DialogController
 		} else
 		{
 			Wait.For(1.5f, () => { // Handle particle trigger on a wait, auto animation settings for older .PNG types
+				if (mFinishedAllAnims) // A tap mid-way has already skipped to the prizes
+					return;
+				
 				PresentImage.gameObject.SetActive(false);
 				AudioManager.Instance.PlayCue("Audio/Cues/" + GameUtils.SecondRetSFXName(mPresentName));
 				mExplode.Play();
