@@ -216,7 +216,7 @@ public class EventRewardController : DialogController
 		break;
 
 		default:
-			Logger.Log("Warning! Unexpected number of Goodies in RetentionReward!", 2, LogTag.Data);
+			Logger.Log("Warning! Unexpected number of Goodies in RetentionReward!", Logger.Level.WARNING, LogTag.Data);
 		break;
 		}
 		

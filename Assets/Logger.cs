@@ -23,11 +23,6 @@ public static class Logger
 		else
 			Debug.Log(line);
 	}
-
-	public	static	void	Log(string message, int level, LogTag tag)
-	{
-		Log(message, (Level)level, tag);
-	}
 }
 
 public enum LogTag
