@@ -23,11 +23,8 @@ public class Achievements
 
     private void LoadAchievementData()
     {
-        Achievement achievement = new Achievement("StarsAchievement_01", AchievementType.Stars, 5);
-        AchievementList.Add(achievement);
-
-        Achievement achievement2 = new Achievement("ScoreAchievement_01", AchievementType.Score, 5000);
-        AchievementList.Add(achievement2);
+        AchievementList.Add(new Achievement("StarsAchievement_01", AchievementType.Stars, 5));
+        AchievementList.Add(new Achievement("ScoreAchievement_01", AchievementType.Score, 5000));
     }
     
     private void UpdateAchievements()

@@ -266,7 +266,7 @@ public class EventRewardController : DialogController
 		for (int ii=0; ii < mRCRUIs.Count; ++ii)
 		{
 			mRCRUIs[ii].ShowGlory();
-			mRCRUIs[ii].SetPosition(new Vector2(mRCRUIs[ii].FinalDestination.x, mRCRUIs[ii].FinalDestination.y));
+			mRCRUIs[ii].SetPosition(mRCRUIs[ii].FinalDestination);
 			mRCRUIs[ii].gameObject.transform.localScale = Vector3.one * 1.2f;
 		}
 	}
