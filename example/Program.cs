@@ -6,16 +6,16 @@ using UnityEngine;
 
 new GameObject("Main").AddComponent<Game>();
 
-Console.WriteLine("== 1. Share through Android's share sheet");
+Console.WriteLine("== Share through Android's share sheet");
 NativeShare.Instance.Share("3 stars on level 12!", "/sdcard/level12.png", "", "", PrintShare);
 Reply("{\"completed\":true,\"error\":false,\"activityType\":\"com.example.chat\"}");
 Reply("{\"completed\":true,\"error\":false,\"activityType\":\"com.example.chat\"}");
 
-Console.WriteLine("== 2. Share straight to one app");
+Console.WriteLine("== Share straight to one app");
 NativeShare.Instance.ShareDirect("/sdcard/level12.png", "com.example.photos", "3 stars on level 12!", PrintShare);
 Reply("{\"completed\":false,\"error\":false,\"activityType\":\"com.example.photos\"}");
 
-Console.WriteLine("== 3. Achievements");
+Console.WriteLine("== Achievements");
 Achievements achievements = new Achievements();
 Console.WriteLine("No levels: newly met = " + achievements.EvaluateAchievements());
 int[] stars = { 1, 1, 1 };
@@ -30,7 +30,7 @@ Console.WriteLine("Again: newly met = " + achievements.EvaluateAchievements());
 SaveLoadManager.Instance.GetSaveLoadFile().Levels[1].StarCount = 3;
 Console.WriteLine("5 stars: newly met = " + achievements.EvaluateAchievements());
 
-Console.WriteLine("== 4. Event reward dialog");
+Console.WriteLine("== Event reward dialog");
 Episode festival = new Episode { DisplayName = "Spring^Festival" };
 festival.Data.Prizes.Goodies.Add(new RCR { ID = RCRID.Coins, Count = 500 });
 festival.Data.Prizes.Goodies.Add(new RCR { ID = RCRID.Lives, Count = 3 });
@@ -59,7 +59,7 @@ void PrintDialog(string step)
 		+ $"size {dialog.Panel.GetComponent<RectTransform>().sizeDelta}, button \"{dialog.ButtonText.text}\", rewards [{goodies}]");
 }
 
-Console.WriteLine("== 5. Wind");
+Console.WriteLine("== Wind");
 Transform right = Plant("Grass_Right", 100);
 Transform left = Plant("Grass_Left", 0);
 for (int second = 1; second <= 12; ++second)
@@ -73,7 +73,7 @@ for (int second = 1; second <= 12; ++second)
 	Console.WriteLine($"t={second,2}s  strongest gust at x=100: {gust:F2}  sway: left {left.localRotation.eulerAngles.z:F2}, right {right.localRotation.eulerAngles.z:F2}");
 }
 
-Console.WriteLine("== 6. Smoke flow actions");
+Console.WriteLine("== Smoke flow actions");
 Console.WriteLine("Smoke_Initialize.Start() = " + new Smoke_Initialize().Start());
 Console.WriteLine("Smoke_SelectFocusLevel.Start() = " + new Smoke_SelectFocusLevel().Start());
 
